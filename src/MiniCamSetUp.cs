@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class MiniCamSetUp : MonoBehaviour
+{
+    public GUITexture camBorder;
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}
