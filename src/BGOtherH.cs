@@ -10,9 +10,9 @@ public class BGOtherH : MonoBehaviour {
     void Awake()
     {
 
-        // A source is created only when the "Sound" pref is 1; otherwise the object is deactivated
-        // and bg stays null.
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        // A source is created only when the "Sound" pref is "On"; otherwise the object is
+        // deactivated and bg stays null.
+        if (PlayerPrefs.GetString("Sound") == "On")
         {
             gameObject.SetActive(true);
             bg = gameObject.AddComponent<AudioSource>();
@@ -30,7 +30,7 @@ public class BGOtherH : MonoBehaviour {
     }
     void Start()
     {
-        if (PlayerPrefs.GetInt("Sound") == 0)
+        if (PlayerPrefs.GetString("Sound") == "Off")
         {
             bg.Stop();
         }

@@ -6,8 +6,10 @@ public class DriverCamView : MonoBehaviour
 
     public void ApplyTexture()
     {
+        camTexture.enabled = true;
     }
     public void RemoveTexture()
     {
+        camTexture.enabled = false;
     }
 }

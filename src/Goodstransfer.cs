@@ -69,6 +69,13 @@ public class Goodstransfer : MonoBehaviour {
 	}
 	
 	void Createbogie(int Number){
+		// Stop N moves the goods object GoodstransferN to MoveposN.
+		GameObject goods = Number == 1 ? Goodsobj1 : Number == 2 ? Goodsobj2 : Goodsobj3;
+		Vector3 pos = Number == 1 ? Movepos1 : Number == 2 ? Movepos2 : Movepos3;
+		if (goods != null)
+		{
+			iTween.MoveTo(goods, iTween.Hash("position", pos, "time", Tweentime, "delay", Delaytime));
+		}
 	}
 	
 	

@@ -74,32 +74,7 @@ public class InAppPurchaseManager : MonoBehaviour {
         {
             PlayerPrefs.SetString(gameConfigs.NoAdsDone, "true");
         }
-        if (purchase.productId == "com.daldalor.trainsimulatorgames.30kcoins")
-        {
-            int money = PlayerPrefs.GetInt("TotalMoney");
-            PlayerPrefs.SetInt("TotalMoney", (money + 30000));
-        }
-        if (purchase.productId == "com.daldalor.trainsimulatorgames.60kcoins")
-        {
-            int money = PlayerPrefs.GetInt("TotalMoney");
-            PlayerPrefs.SetInt("TotalMoney", (money + 60000));
-        }
-        if (purchase.productId == "com.daldalor.trainsimulatorgames.90kcoins")
-        {
-            int money = PlayerPrefs.GetInt("TotalMoney");
-            PlayerPrefs.SetInt("TotalMoney", (money + 90000));
-        }
-        if (purchase.productId == "com.daldalor.trainsimulatorgames.150kcoins")
-        {
-            int money = PlayerPrefs.GetInt("TotalMoney");
-            PlayerPrefs.SetInt("TotalMoney", (money + 150000));
-        }
-        if (purchase.productId == "com.daldalor.trainsimulatorgames.300kcoins")
-        {
-            int money = PlayerPrefs.GetInt("TotalMoney");
-            PlayerPrefs.SetInt("TotalMoney", (money + 300000));
-        }
-   
+        // Coin packs are credited once, when their consume succeeds.
         if (purchase.productId == "com.daldalor.trainsimulatorgames.unlockalllevels")
         {
             PlayerPrefs.SetInt("unlockLevels",30);
@@ -163,7 +138,7 @@ public class InAppPurchaseManager : MonoBehaviour {
         }
         else if (purchase.productId == allSkus[4])
         {
-            int money = PlayerPrefs.GetInt(gameEnum.Money);
+            int money = PlayerPrefs.GetInt("TotalMoney");
             PlayerPrefs.SetInt("TotalMoney", (money + 150000));
         }
         else if (purchase.productId == allSkus[5])

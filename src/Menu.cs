@@ -56,6 +56,7 @@ public class Menu : MonoBehaviour
 		Menu.inlevel = false;
 		if (!Menu.islevelcomplete)
 		{
+			this.ismenu = true;
 		}
 		else
 		{
@@ -88,6 +89,10 @@ public class Menu : MonoBehaviour
 
 	private void Update()
 	{
+		if (Input.GetMouseButtonDown(0))
+		{
+			this.clickcontrol(Input.mousePosition);
+		}
 	}
 
 	private void LevelComAd()
@@ -275,6 +280,7 @@ public class Menu : MonoBehaviour
 
 	private void Menuup()
 	{
+		this.ismenu = true;
 	}
 
 	public void Menudown()

@@ -209,6 +209,12 @@ public class Newmenu : MonoBehaviour {
 	}
 	
 	void Update () {
+		if(Input.GetKeyDown(KeyCode.Escape) && menupage)
+		{
+			menupage=false;
+			StartCoroutine("HideMenuElements");
+			StartCoroutine("ShowExitPage");
+		}
 		if(Input.GetMouseButtonDown(0))
 		{	
 			// The checks below are separate ifs, not else-ifs, so one tap runs every handler whose

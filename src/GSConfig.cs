@@ -1,13 +1,13 @@
 using UnityEngine;
 
-public class GSConfig1 : MonoBehaviour {
+public class GSConfig : MonoBehaviour {
 	
 	/// <summary>
 	/// Static, so shared by all instances; set true by the sign-in success handler below.
 	/// </summary>
 	public static bool isSignG;
 	
-	public static string LB_1 = "YOUR_LEADERBOARD_ID";
+	public static string LeaderBoardID = "YOUR_LEADERBOARD_ID";
 	
 	public static string ACH_1 = "YOUR_ACHIEVEMENT_ID_1";
 	public static string ACH_2 = "YOUR_ACHIEVEMENT_ID_2";
@@ -34,5 +34,13 @@ public class GSConfig1 : MonoBehaviour {
 	}
 	
 	public static void checkAchievments () {
+	}
+
+	public static void ShowAchievements () {
+		AdsManager.mee.ShowAchievements ();
+	}
+
+	public static void ShowLeaderBoard () {
+		AdsManager.mee.ShowLeaderBoard ();
 	}
 }

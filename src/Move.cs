@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class Move : MonoBehaviour {
+
+	public static int Speed;
+	public static int finishcount;
+	public static bool changecamera;
+	public static bool iscrashed;
+	public static bool isfrontcheck;
+	public static bool isbackcheck;
+
+	/// <summary>
+	/// Speed gained or lost each second, in the km/h that the speedometer shows.
+	/// </summary>
+	public float Rate = 30f;
+
+	private GUITexture Accel;
+	private float change;
+	private bool isstopcounted;
+
+	void Start () {
+		// Statics outlive the scene, so each level starts with them cleared.
+		Speed = 0;
+		finishcount = 0;
+		changecamera = false;
+		iscrashed = false;
+		isfrontcheck = false;
+		isbackcheck = false;
+		Drag.Isbrake = false;
+		Accel = GameObject.Find ("Accel").GetComponent<GUITexture> ();
+	}
+
+	void Update () {
+		bool accelerate = !Drag.Isbrake && Input.GetMouseButton (0) && Accel.GetScreenRect ().Contains (Input.mousePosition);
+		change += (accelerate ? Rate : -Rate) * Time.deltaTime;
+		Speed = Mathf.Max (0, Speed + (int)change);
+		change -= (int)change;
+		transform.Translate (Vector3.forward * (Speed / 3.6f) * Time.deltaTime);
+
+		// Standing in the station counts the stop once; leaving its front zone allows the next.
+		if (Speed == 0 && isfrontcheck && isbackcheck && !isstopcounted) {
+			isstopcounted = true;
+			finishcount++;
+			if (Goodstransfer.mee) {
+				Goodstransfer.mee.Moveposition ();
+			}
+		}
+		if (!isfrontcheck) {
+			isstopcounted = false;
+		}
+	}
+}
