@@ -1,6 +1,7 @@
 // Stand-in for the Play Games plug-in (namespace Prime31: PlayGameServices and GPGManager), written
-// from the scripts' calls. A sign-in service is not rebuilt: this keeps the signed-in state, raises
-// the sign-in events at once, and keeps and logs what was submitted, unlocked and shown.
+// from the scripts' calls. A sign-in service is not rebuilt: this keeps the signed-in state, answers
+// a sign-in on the next frame (the service answers later, never within the tap that asked), raises
+// the sign-in events, and keeps and logs what was submitted, unlocked and shown.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -45,8 +46,19 @@ namespace Prime31
 		public static void authenticate ()
 		{
 			Ask ("authenticate");
-			signedIn = true;
-			GPGManager.SignedIn ("player");
+			GameObject answer = new GameObject ("Play Games sign-in");
+			UnityEngine.Object.DontDestroyOnLoad (answer);
+			answer.AddComponent<SignIn> ();
+		}
+
+		class SignIn : MonoBehaviour
+		{
+			void Update ()
+			{
+				signedIn = true;
+				GPGManager.SignedIn ("player");
+				Destroy (gameObject);
+			}
 		}
 
 		public static void signOut ()

@@ -67,6 +67,14 @@ public class iTween : MonoBehaviour
 		return new Vector3 (Number (args, "x", start.x), Number (args, "y", start.y), Number (args, "z", start.z));
 	}
 
+	/// <summary>With no delay a tween starts before the frame's Updates, as in iTween.</summary>
+	void Start ()
+	{
+		if (delay <= 0 && args != null) {
+			Begin ();
+		}
+	}
+
 	void Begin ()
 	{
 		running = true;
@@ -74,6 +82,7 @@ public class iTween : MonoBehaviour
 		foreach (iTween other in gameObject.GetComponentsInChildren<iTween> ()) {
 			if (other != this && other.gameObject == gameObject && other.running && other.kind == kind) {
 				other.running = false;
+				other.args = null;
 				Destroy (other);
 			}
 		}

@@ -149,6 +149,9 @@ namespace UnityEngine
 		/// <summary>Both objects get OnCollisionEnter, with the contacts at these points (or at b).</summary>
 		public static void Collide (GameObject a, GameObject b, Vector3 relativeVelocity, params Vector3[] points)
 		{
+			if (!a.activeInHierarchy || !b.activeInHierarchy) {
+				return;
+			}
 			if (points.Length == 0) {
 				points = new[] { b.transform.position };
 			}
@@ -165,8 +168,12 @@ namespace UnityEngine
 			};
 		}
 
+		/// <summary>Physics reports no contact with an inactive object.</summary>
 		static void Physics2 (GameObject a, GameObject b, string message)
 		{
+			if (!a.activeInHierarchy || !b.activeInHierarchy) {
+				return;
+			}
 			Collider ca = ColliderOf (a), cb = ColliderOf (b);
 			Send (a, message, cb);
 			Send (b, message, ca);
@@ -174,13 +181,11 @@ namespace UnityEngine
 
 		static Collider ColliderOf (GameObject go) { return go.GetComponent<Collider> () ?? go.AddComponent<Collider> (); }
 
-		/// <summary>Physics messages reach disabled scripts too, but not inactive objects.</summary>
+		/// <summary>Physics messages reach disabled scripts too.</summary>
 		static void Send (GameObject go, string message, object arg)
 		{
-			if (go.activeInHierarchy) {
-				foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour> ().ToArray ()) {
-					Call (b, message, arg);
-				}
+			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour> ().ToArray ()) {
+				Call (b, message, arg);
 			}
 		}
 
