@@ -266,9 +266,9 @@ public class DrivingTests : Game
 		Scenes.Accelerate (2.2f);
 		Until (() => walker.activeSelf);
 		Assert.Equal (0, Move.finishcount);
-		Assert.False (walker.GetComponent<Animation> ().isPlaying);
+		Assert.Null (walker.GetComponent<Animation> ().playing);
 		Until (() => Move.finishcount == 1);
-		Assert.True (empty.activeSelf && walker.GetComponent<Animation> ().isPlaying);
+		Assert.True (empty.activeSelf && walker.GetComponent<Animation> ().playing != null);
 		Host.Run (0.9f);
 		Near (Vector3.zero, goods.transform.position);
 		Assert.True (walker.activeSelf && walker.transform.position.z > 1);

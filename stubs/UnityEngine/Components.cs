@@ -22,14 +22,13 @@ namespace UnityEngine
 	public sealed class Material : Object
 	{
 		Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2> ();
-		Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4> ();
 		public Color color = Color.white;
 		public Texture mainTexture;
 		public Vector2 mainTextureScale = new Vector2 (1, 1);
 		public void SetTextureOffset (string name, Vector2 offset) { offsets[name] = offset; }
 		public Vector2 GetTextureOffset (string name) { return offsets.TryGetValue (name, out Vector2 v) ? v : Vector2.zero; }
-		public void SetVector (string name, Vector4 vector) { vectors[name] = vector; }
-		public Vector4 GetVector (string name) { return vectors.TryGetValue (name, out Vector4 v) ? v : new Vector4 (); }
+		/// <summary>Nothing renders, so no shader reads it.</summary>
+		public void SetVector (string name, Vector4 vector) { }
 	}
 
 	public sealed class GUITexture : Behaviour
@@ -66,7 +65,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		public Material[] materials { get { return mats ?? (mats = new[] { new Material () }); } set { mats = value; } }
 		public Material material { get { return materials[0]; } set { materials[0] = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 
 	public sealed class SkinnedMeshRenderer : Renderer { }
@@ -202,7 +200,6 @@ namespace UnityEngine
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState> ();
 		public WrapMode wrapMode;
 		public string playing;
-		public bool isPlaying { get { return playing != null; } }
 		public AnimationState this[string name] { get { return states.TryGetValue (name, out AnimationState s) ? s : states[name] = new AnimationState (); } }
 		public bool Play () { return Play ("default"); }
 		public bool Play (string animation) { playing = animation; return true; }

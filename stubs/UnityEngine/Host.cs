@@ -198,7 +198,6 @@ namespace UnityEngine
 			foreach (AsyncOperation op in asyncLoads.ToArray ()) {
 				op.progress = Math.Min (1f, op.progress + 0.1f);
 				if (op.progress >= 1f) {
-					op.isDone = true;
 					asyncLoads.Remove (op);
 					pendingLevel = op.level;
 				}

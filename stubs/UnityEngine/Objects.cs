@@ -78,8 +78,6 @@ namespace UnityEngine
 		public int layer;
 		public Transform transform { get; private set; }
 
-		public GameObject () : this ("New Game Object") { }
-
 		public GameObject (string name) : this (name, false) { }
 
 		internal GameObject (string name, bool asset)
@@ -218,7 +216,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler (value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler (value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children[index]; }
 
 		public Vector3 TransformPoint (Vector3 p) { return position + rotation * Vector3.Scale (lossyScale, p); }
@@ -241,8 +238,7 @@ namespace UnityEngine
 			}
 		}
 
-		public Transform Find (string name) { return children.FirstOrDefault (c => c.name == name); }
-		public Transform FindChild (string name) { return Find (name); }
+		public Transform FindChild (string name) { return children.FirstOrDefault (c => c.name == name); }
 		public IEnumerator GetEnumerator () { return children.ToList ().GetEnumerator (); }
 	}
 

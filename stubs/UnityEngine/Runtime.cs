@@ -77,7 +77,6 @@ namespace UnityEngine
 	{
 		internal string level;
 		public float progress { get; internal set; }
-		public bool isDone { get; internal set; }
 	}
 
 	public static class Application
