@@ -57,12 +57,8 @@ public class iTween : MonoBehaviour
 
 	Vector3 Target (Vector3 start)
 	{
-		object whole = args[kind == Kind.Move ? "position" : "scale"];
-		if (whole is Transform) {
-			return ((Transform)whole).position;
-		}
-		if (whole is Vector3) {
-			return (Vector3)whole;
+		if (args["position"] is Vector3) {
+			return (Vector3)args["position"];
 		}
 		return new Vector3 (Number (args, "x", start.x), Number (args, "y", start.y), Number (args, "z", start.z));
 	}
@@ -117,7 +113,7 @@ public class iTween : MonoBehaviour
 		if (kind == Kind.Move) {
 			transform.position = from + (to - from) * e;
 		} else if (kind == Kind.Fade) {
-			float alpha = Number (args, "alpha", Number (args, "amount", 0));
+			float alpha = Number (args, "alpha", 0);
 			for (int i = 0; i < faded.Length; i++) {
 				Alpha (faded[i], alphas[i] + (alpha - alphas[i]) * e);
 			}
@@ -151,35 +147,28 @@ public class iTween : MonoBehaviour
 		}
 	}
 
-	/// <summary>Sets the alpha of a GUITexture, GUIText or renderer's materials; with NaN, only reads it.</summary>
+	/// <summary>Sets the alpha of a GUITexture, GUIText or renderer's materials, and gives the alpha
+	/// it had; with NaN, only reads it.</summary>
 	static float Alpha (Component c, float alpha)
 	{
 		GUITexture tex = c as GUITexture;
 		GUIText text = c as GUIText;
 		Renderer rend = c as Renderer;
+		float was = tex ? tex.color.a : text ? text.color.a : rend ? rend.material.color.a : 0;
 		if (tex) {
-			Color col = tex.color;
-			if (!float.IsNaN (alpha)) {
-				tex.color = new Color (col.r, col.g, col.b, alpha);
+			tex.color = With (tex.color, alpha);
+		} else if (text) {
+			text.color = With (text.color, alpha);
+		} else if (rend) {
+			foreach (Material m in rend.materials) {
+				m.color = With (m.color, alpha);
 			}
-			return col.a;
 		}
-		if (text) {
-			Color col = text.color;
-			if (!float.IsNaN (alpha)) {
-				text.color = new Color (col.r, col.g, col.b, alpha);
-			}
-			return col.a;
-		}
-		if (rend) {
-			float a = rend.material.color.a;
-			if (!float.IsNaN (alpha)) {
-				foreach (Material m in rend.materials) {
-					m.color = new Color (m.color.r, m.color.g, m.color.b, alpha);
-				}
-			}
-			return a;
-		}
-		return 0;
+		return was;
+	}
+
+	static Color With (Color c, float alpha)
+	{
+		return float.IsNaN (alpha) ? c : new Color (c.r, c.g, c.b, alpha);
 	}
 }

@@ -3,7 +3,6 @@
 // and collision messages that physics would, and to read back the log, the HUD and what was asked of
 // the device. Unity is the host and is not rebuilt.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
