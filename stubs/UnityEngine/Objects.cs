@@ -148,11 +148,11 @@ namespace UnityEngine
 			return Host.objects.FirstOrDefault (o => !o.destroyed && o.tag == tag && o.activeInHierarchy);
 		}
 
-		public void SendMessage (string methodName, object value = null)
+		public void SendMessage (string methodName)
 		{
 			bool received = false;
 			foreach (MonoBehaviour b in components.OfType<MonoBehaviour> ().ToArray ()) {
-				received |= Host.Call (b, methodName, value) != Host.NoReceiver;
+				received |= Host.Call (b, methodName) != Host.NoReceiver;
 			}
 			if (!received) {
 				Debug.LogError ("SendMessage " + methodName + " has no receiver!");
@@ -170,7 +170,6 @@ namespace UnityEngine
 		public T GetComponent<T> () { return go.GetComponent<T> (); }
 		public Component GetComponent (Type type) { return go.GetComponent (type); }
 		public T[] GetComponentsInChildren<T> () { return go.GetComponentsInChildren<T> (); }
-		public void SendMessage (string methodName, object value = null) { go.SendMessage (methodName, value); }
 	}
 
 	public class Transform : Component, IEnumerable
