@@ -52,7 +52,7 @@ public class Menu : MonoBehaviour
 		// Scales the font with the screen width, e.g. 1050 px wide gives size 30.
 		this.Cash.GetComponent<GUIText>().fontSize = Screen.width / 35;
 		this.Lastfunction = string.Empty;
-		Menu.inupgrade = false;
+		Menu.isupgrade = false;
 		Menu.inlevel = false;
 		if (!Menu.islevelcomplete)
 		{

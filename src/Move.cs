@@ -33,7 +33,7 @@ public class Move : MonoBehaviour {
 	void Update () {
 		bool accelerate = !Drag.Isbrake && Input.GetMouseButton (0) && Accel.GetScreenRect ().Contains (Input.mousePosition);
 		change += (accelerate ? Rate : -Rate) * Time.deltaTime;
-		Speed = Mathf.Max (0, Speed + (int)change);
+		Speed = Mathf.Clamp (Speed + (int)change, 0, 158);
 		change -= (int)change;
 		transform.Translate (Vector3.forward * (Speed / 3.6f) * Time.deltaTime);
 

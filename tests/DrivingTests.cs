@@ -123,7 +123,7 @@ public class DrivingTests : Game
 		Assert.InRange (Move.Speed - needle.localEulerAngles.z, 0, 1.01f);
 		Host.Run (5);
 		Assert.Equal (158, needle.localEulerAngles.z, 2);
-		Assert.InRange (Move.Speed, 158, 159);
+		Assert.Equal (158, Move.Speed);
 	}
 
 	[Fact]

@@ -148,6 +148,8 @@ public class MenuTests : Game
 	[Fact]
 	public void Money_opens_the_store_and_Storehome_closes_it ()
 	{
+		// Left set by an upgrade page before a level was played.
+		Menu.isupgrade = true;
 		OpenMenu ();
 		Tap ("Money");
 		Host.Run (1);
@@ -155,6 +157,7 @@ public class MenuTests : Game
 		Tap ("Storehome");
 		Host.Run (1);
 		Assert.Equal (-1.5f, Y ("Storepage"));
+		Assert.False (Menu.isupgrade);
 		Tap ("Money");
 		Host.Run (1);
 		Assert.Equal (0, Y ("Storepage"));

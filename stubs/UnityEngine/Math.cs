@@ -221,7 +221,7 @@ namespace UnityEngine
 		}
 		public static float InverseLerp (float a, float b, float v) { return a != b ? Clamp01 ((v - a) / (b - a)) : 0; }
 		public static int CeilToInt (float f) { return (int)Math.Ceiling (f); }
-		public static int Max (int a, int b) { return Math.Max (a, b); }
+		public static int Clamp (int value, int min, int max) { return Math.Min (max, Math.Max (min, value)); }
 		public static float Sin (float f) { return (float)Math.Sin (f); }
 		public static float Cos (float f) { return (float)Math.Cos (f); }
 		public static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
