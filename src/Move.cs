@@ -41,6 +41,8 @@ public class Move : MonoBehaviour {
 		if (Speed == 0 && isfrontcheck && isbackcheck && !isstopcounted) {
 			isstopcounted = true;
 			finishcount++;
+			// The station's border goes off 3 s after the stop, so the train can drive on.
+			GetComponentsInChildren<frontcheck> ()[0].StartCoroutine ("waitforbordercheck");
 			if (Goodstransfer.mee) {
 				Goodstransfer.mee.Moveposition ();
 			}

@@ -52,10 +52,11 @@ public class frontcheck : MonoBehaviour
 
 	private IEnumerator waitforbordercheck()
 	{
+		// Substring(10) drops "Frontcheck", so "Frontcheck2" selects "Frontborder2". It is taken
+		// before the wait, as the train may leave the front check within it.
+		string station = frontcheck.Frontname.Substring(10);
 		yield return new WaitForSeconds(3f);
-		// Substring(10) drops "Frontcheck", so "Frontcheck2" selects "Frontborder2". This throws
-		// if Frontname has been cleared to an empty string.
-		GameObject.Find("Frontborder" + frontcheck.Frontname.Substring(10)).gameObject.SetActive(false);
+		GameObject.Find("Frontborder" + station).gameObject.SetActive(false);
 		this.count = 0;
 		yield break;
 	}

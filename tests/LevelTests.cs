@@ -1,12 +1,13 @@
+using System;
 using UnityEngine;
 using Xunit;
 
 public class LevelTests : Game
 {
-	void Start ()
+	void Start (Action more = null)
 	{
 		Host.Scenes["Levelcomplete"] = Scenes.Levelcomplete;
-		Host.Open ("Level4", Scenes.Level);
+		Host.Open ("Level4", more ?? Scenes.Level);
 		Scenes.Run (8.2f);
 	}
 
@@ -24,6 +25,30 @@ public class LevelTests : Game
 		Scenes.Run (2);
 		Assert.Equal ("Levelcomplete", Application.loadedLevelName);
 		Assert.Equal ("2500", Text ("Cash"));
+		Assert.Empty (Host.Errors);
+	}
+
+	[Fact]
+	public void Train_stopped_at_each_of_two_stations_completes_the_level ()
+	{
+		Start (() => {
+			Scenes.Level ();
+			GameObject.Find ("Leveltarget").GetComponent<Leveltarget> ().count = 2;
+			GameObject.Find ("Frontborder1").transform.position = new Vector3 (0, 0, 95);
+			Scenes.Zone ("Backcheck2", 110, 20);
+			Scenes.Zone ("Frontcheck2", 130, 20);
+			Scenes.Zone ("Frontborder2", 150, 10);
+		});
+		Scenes.Accelerate (2.2f);
+		Scenes.Run (2.5f);
+		Assert.Equal (1, Move.finishcount);
+		// Drives off at once: the front leaves Frontcheck1 before its border goes off, 3 s after the stop.
+		Scenes.Accelerate (3);
+		Assert.False (Move.iscrashed);
+		Assert.False (GameObject.Find ("Frontborder1"));
+		Scenes.Run (7.5f);
+		Assert.Equal (2, Move.finishcount);
+		Assert.Equal ("Levelcomplete", Application.loadedLevelName);
 		Assert.Empty (Host.Errors);
 	}
 
