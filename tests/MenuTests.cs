@@ -232,6 +232,33 @@ public class MenuTests : Game
 		Assert.Equal ("ModeSelection", Application.loadedLevelName);
 	}
 
+	[Fact]
+	public void Levelsdrag_moves_its_parent_while_dragged_right_and_stops_on_release ()
+	{
+		Levelsdrag drag = null;
+		Host.Open ("LevelSelection", () => {
+			drag = B ("Levelsdrag").gameObject.AddComponent<Levelsdrag> ();
+			drag.Parent = Scenes.Make ("Levels").transform;
+		});
+		Rect r = drag.GetComponent<GUITexture> ().GetScreenRect ();
+		Vector2 start = new Vector2 (r.x + 10, r.y + 10);
+		Host.Press (start);
+		Host.Step ();
+		Host.Move (start + new Vector2 (400, 0));
+		Host.Run (0.5f);
+		Host.Release ();
+		Host.Step ();
+		float x = drag.Parent.position.x;
+		Assert.True (x > 0);
+		Host.Run (0.5f);
+		Assert.Equal (x, drag.Parent.position.x);
+		Host.Press (start);
+		Host.Step ();
+		Host.Move (start + new Vector2 (-400, 0));
+		Host.Run (0.5f);
+		Assert.Equal (x, drag.Parent.position.x);
+	}
+
 	LevelSelection1 OpenCarousel (int unlocked)
 	{
 		PlayerPrefs.SetInt ("unlockLevels", unlocked);

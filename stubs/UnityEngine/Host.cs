@@ -22,6 +22,7 @@ namespace UnityEngine
 		internal static List<AsyncOperation> asyncLoads = new List<AsyncOperation> ();
 		internal static bool building;
 		internal static string pendingLevel;
+		static List<GameObject> pressed = new List<GameObject> ();
 		internal static object NoReceiver = new object ();
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo> ();
 
@@ -205,6 +206,14 @@ namespace UnityEngine
 				b.started = true;
 				Call (b, "Start");
 			}, false);
+			// OnMouseDown goes to the GUITextures under the pointer, OnMouseUp to the same ones.
+			if (Input.down) {
+				pressed = objects.Where (o => o.activeInHierarchy && o.components.OfType<GUITexture> ().Any (g => g.enabled && g.HitTest (Input.mousePosition))).ToList ();
+				pressed.ForEach (o => Send (o, "OnMouseDown", null));
+			}
+			if (Input.up) {
+				pressed.ForEach (o => Send (o, "OnMouseUp", null));
+			}
 			if (Time.deltaTime > 0) {
 				Each (b => Call (b, "FixedUpdate"));
 			}
