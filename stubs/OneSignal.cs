@@ -2,5 +2,5 @@
 // OneSignalPlatform's signature names.
 public class OneSignal
 {
-	public enum LOG_LEVEL { NONE, FATAL, ERROR, WARN, INFO, DEBUG, VERBOSE }
+	public enum LOG_LEVEL { }
 }

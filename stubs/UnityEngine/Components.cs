@@ -54,17 +54,14 @@ namespace UnityEngine
 		public Color color = Color.white;
 	}
 
-	public sealed class TextMesh : Component
-	{
-		public string text = "";
-	}
+	public sealed class TextMesh : Component { }
 
 	public class Renderer : Component
 	{
 		Material[] mats;
 		public bool enabled = true;
-		public Material[] materials { get { return mats ?? (mats = new[] { new Material () }); } set { mats = value; } }
-		public Material material { get { return materials[0]; } set { materials[0] = value; } }
+		public Material[] materials { get { return mats ?? (mats = new[] { new Material () }); } }
+		public Material material { get { return materials[0]; } }
 	}
 
 	public sealed class SkinnedMeshRenderer : Renderer { }
@@ -119,7 +116,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+	public enum RigidbodyInterpolation { Interpolate }
 
 	public sealed class Rigidbody : Component
 	{
@@ -188,7 +185,7 @@ namespace UnityEngine
 		public static Camera current { get { return main; } }
 	}
 
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+	public enum WrapMode { Loop }
 
 	public sealed class AnimationState
 	{

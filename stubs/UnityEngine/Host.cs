@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's player loop: the host's side, which is not Unity API. The example
 // and the tests use it to build a scene's objects, step frames, give input and deliver the trigger
-// and collision messages that physics would, and to read back the log, the HUD and what was asked of
-// the device. Unity is the host and is not rebuilt.
+// and collision messages that physics would, and to read back the errors logged, the HUD and what
+// was asked of the device. Unity is the host and is not rebuilt.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,7 +30,7 @@ namespace UnityEngine
 		public static float FrameTime = 1f / 30f;
 		/// <summary>What builds each level by name when the scripts load it.</summary>
 		public static Dictionary<string, Action> Scenes = new Dictionary<string, Action> ();
-		public static List<string> Loaded = new List<string> (), Log = new List<string> (), Errors = new List<string> ();
+		public static List<string> Loaded = new List<string> (), Errors = new List<string> ();
 		public static List<string> Labels = new List<string> (), Urls = new List<string> ();
 		public static bool Quitted;
 

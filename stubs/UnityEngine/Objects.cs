@@ -95,7 +95,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeField; } }
 		public bool activeInHierarchy { get { return activeField && (!transform.parent || transform.parent.gameObject.activeInHierarchy); } }
-		public bool active { get { return activeInHierarchy; } set { SetActive (value); } }
+		public bool active { get { return activeInHierarchy; } }
 
 		public void SetActive (bool value)
 		{
@@ -127,12 +127,12 @@ namespace UnityEngine
 		public T GetComponent<T> () { return components.Where (c => !c.destroyed).OfType<T> ().FirstOrDefault (); }
 		public Component GetComponent (Type type) { return components.FirstOrDefault (c => !c.destroyed && type.IsInstanceOfType (c)); }
 
-		public T[] GetComponentsInChildren<T> (bool includeInactive = false)
+		public T[] GetComponentsInChildren<T> ()
 		{
 			List<T> found = new List<T> (components.Where (c => !c.destroyed).OfType<T> ());
 			foreach (Transform child in transform.children) {
-				if (includeInactive || child.gameObject.activeSelf) {
-					found.AddRange (child.gameObject.GetComponentsInChildren<T> (includeInactive));
+				if (child.gameObject.activeSelf) {
+					found.AddRange (child.gameObject.GetComponentsInChildren<T> ());
 				}
 			}
 			return found.ToArray ();
@@ -165,8 +165,8 @@ namespace UnityEngine
 		internal GameObject go;
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
-		public override string name { get { return go.name; } set { go.name = value; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public override string name { get { return go.name; } }
+		public string tag { get { return go.tag; } }
 		public T GetComponent<T> () { return go.GetComponent<T> (); }
 		public Component GetComponent (Type type) { return go.GetComponent (type); }
 		public T[] GetComponentsInChildren<T> () { return go.GetComponentsInChildren<T> (); }

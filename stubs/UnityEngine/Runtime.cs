@@ -20,13 +20,12 @@ namespace UnityEngine
 		public static int frameCount { get; internal set; }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public TouchPhase phase { get; set; }
 	}
@@ -47,7 +46,7 @@ namespace UnityEngine
 	{
 		public static int width { get; internal set; } = 1280;
 		public static int height { get; internal set; } = 720;
-		public static bool fullScreen { get; set; } = true;
+		public static bool fullScreen { get; internal set; } = true;
 		public static int sleepTimeout { get; set; }
 		public static Resolution currentResolution { get; internal set; } = new Resolution { width = 1280, height = 720, refreshRate = 60 };
 
@@ -141,11 +140,11 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log (object message) { Host.Log.Add (message == null ? "Null" : message.ToString ()); }
+		/// <summary>Nothing reads the log; errors are kept in Host.Errors.</summary>
+		public static void Log (object message) { }
 
 		public static void LogError (object message)
 		{
-			Log (message);
 			Host.Errors.Add (message.ToString ());
 		}
 
@@ -157,7 +156,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum FontStyle { Normal }
 
 	public class GUIStyleState
 	{
