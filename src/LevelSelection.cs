@@ -33,7 +33,6 @@ public class LevelSelection : MonoBehaviour
 
         SetUIResolution();
 
-        PlayerPrefs.SetInt("unlockLevels", 20);
         PlayerPrefs.GetInt("currentLevel");
         if (PlayerPrefs.GetInt("unlockLevels") == 0)
         {

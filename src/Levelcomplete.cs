@@ -22,9 +22,8 @@ public class Levelcomplete : MonoBehaviour {
 	}
 
 	void Start () {
-		// This sits outside the completion check, so it advances the counter whenever this screen
-		// starts.
-		if(LevelSelection.clickedLevel >= PlayerPrefs.GetInt("unlockLevels")){
+		// Advances the counter only for a completed level, as the check below.
+		if(LevelSelection.clickedLevel >= PlayerPrefs.GetInt("unlockLevels") && PlayerPrefs.GetString("isLevelCompleted") == "true" && PlayerPrefs.GetString("isLevelFailed") == "false"){
 			PlayerPrefs.SetInt("unlockLevels",PlayerPrefs.GetInt("unlockLevels") + 1);
 		}
 		if(PlayerPrefs.GetString("isLevelCompleted") == "true" && PlayerPrefs.GetString("isLevelFailed") == "false") {

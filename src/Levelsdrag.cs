@@ -24,7 +24,7 @@ public class Levelsdrag : MonoBehaviour
 			if (movingFactor > 0.001f)
 			{
 
-				iTween.MoveTo(Parent.gameObject, iTween.Hash("x", Parent.position.x + (movingFactor / 10000), "time", 0, "delay", 0, "easetype", "easeiNExpo"));
+				iTween.MoveTo(Parent.gameObject, iTween.Hash("x", Parent.position.x + movingFactor, "time", 0, "delay", 0, "easetype", "easeiNExpo"));
 			}
 		}
 	}

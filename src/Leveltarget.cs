@@ -224,8 +224,9 @@ public class Leveltarget : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		// timeScale is static and carries into the next scene, so it is reset before loading.
 		Time.timeScale=1;
-		// A level already marked complete is not sent to the failed screen.
-		if(!islevelcomplete)
+		// A level already marked complete, in the 2 s before islevelcomplete is set too, is not sent
+		// to the failed screen.
+		if(PlayerPrefs.GetString ("isLevelCompleted") != "true")
 		{
 			Application.LoadLevel ("LevelFailed");
 		}

@@ -53,6 +53,21 @@ public class LevelTests : Game
 	}
 
 	[Fact]
+	public void Crash_in_the_2_s_after_the_level_completed_still_goes_to_Levelcomplete ()
+	{
+		Start ();
+		Scenes.Accelerate (2.2f);
+		while (PlayerPrefs.GetString ("isLevelCompleted") != "true") {
+			Scenes.Run (Host.FrameTime);
+		}
+		Host.Enter (GameObject.Find ("Front"), Scenes.Make ("WrongStation"));
+		Scenes.Run (1);
+		Assert.Equal ("Level4", Application.loadedLevelName);
+		Scenes.Run (1);
+		Assert.Equal ("Levelcomplete", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void Running_past_the_station_border_fails_the_level ()
 	{
 		Start ();

@@ -205,9 +205,11 @@ public class MenuTests : Game
 	[Fact]
 	public void Level_pages_slide_and_an_unlocked_level_goes_to_the_trains ()
 	{
+		PlayerPrefs.SetInt ("unlockLevels", 3);
 		LevelSelection s = OpenPages ();
-		Assert.False (s.lvlsL[19].enabled);
-		Assert.True (s.lvlsL[20].enabled);
+		Assert.Equal (3, PlayerPrefs.GetInt ("unlockLevels"));
+		Assert.False (s.lvlsL[2].enabled);
+		Assert.True (s.lvlsL[3].enabled);
 		Host.Click (s.nextBtn);
 		Host.Run (1);
 		Assert.Equal (new[] { -1f, 0 }, new[] { s.lockSet1.transform.position.x, s.lockSet2.transform.position.x });
@@ -249,7 +251,7 @@ public class MenuTests : Game
 		Host.Release ();
 		Host.Step ();
 		float x = drag.Parent.position.x;
-		Assert.True (x > 0);
+		Assert.True (x > 0.1f);
 		Host.Run (0.5f);
 		Assert.Equal (x, drag.Parent.position.x);
 		Host.Press (start);

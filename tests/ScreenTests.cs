@@ -180,8 +180,7 @@ public class ScreenTests : Game
 		Won ("true");
 		PlayerPrefs.SetInt ("unlockLevels", 4);
 		PlayerPrefs.SetInt ("LevelsUnlocked", 4);
-		LevelSelection.clickedLevel = 3;
-		Leveltarget.currentlevel = 4;
+		LevelSelection.clickedLevel = Leveltarget.currentlevel = 4;
 		Complete (1000, 40);
 		Host.Run (1);
 		Assert.Equal (0, Pref ("coinscollected"));
