@@ -30,7 +30,7 @@ public class BgSounds : MonoBehaviour {
     }
     void Start()
     {
-        checkSound();
+        StartCoroutine(checkSound());
 
     }
     void Update()

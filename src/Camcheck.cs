@@ -18,7 +18,10 @@ public class Camcheck : MonoBehaviour {
         }
         if ( col.gameObject.tag == "Camtrigger" )
         {
-            camvalue = camfollow.camview;
+            if (!iscamcheck)
+            {
+                camvalue = camfollow.camview;
+            }
             StartCoroutine (waitforcam());
         }
         

@@ -55,7 +55,7 @@ public class Intro : MonoBehaviour {
 		BgFi();
 		gameObject.transform.position=animFromPosses[1].transform.position;
 		iTween.MoveTo(gameObject, iTween.Hash("x", animPosses[1].transform.position.x, "time", animTime,"delay", 0,"easetype", "linear"));
-		transform.eulerAngles=new Vector3(transform.rotation.x,0,transform.rotation.z);
+		transform.eulerAngles=new Vector3(transform.eulerAngles.x,0,transform.eulerAngles.z);
 		Invoke("BgFo",3);
 		
 		
@@ -66,7 +66,7 @@ public class Intro : MonoBehaviour {
 		canLookAt=true;
 		Debug.Log("3");
 		BgFi();
-		transform.eulerAngles=new Vector3(90,transform.rotation.y,transform.rotation.z);
+		transform.eulerAngles=new Vector3(90,transform.eulerAngles.y,transform.eulerAngles.z);
 		gameObject.transform.position=animFromPosses[2].transform.position;
 		transform.eulerAngles=new Vector3(30,90,0);
 		// Unlike the first two shots, this one moves on all three axes.

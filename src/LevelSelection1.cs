@@ -145,11 +145,11 @@ public class LevelSelection1 : MonoBehaviour {
 		{
 			if(touch.phase==TouchPhase.Began)
 			{
-				initx=Input.mousePosition.x;
+				initx=touch.position.x;
 			}
 			if(touch.phase==TouchPhase.Moved)
 			{
-				diff=Input.mousePosition.x-initx;
+				diff=touch.position.x-initx;
 				if(diff<=-50)
 				{
 					NextLevelPos();
@@ -161,7 +161,7 @@ public class LevelSelection1 : MonoBehaviour {
 			}
 			if(touch.phase==TouchPhase.Stationary)
 			{
-				initx=Input.mousePosition.x;
+				initx=touch.position.x;
 			}
 			if(touch.phase==TouchPhase.Canceled||touch.phase==TouchPhase.Ended)
 			{

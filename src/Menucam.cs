@@ -61,9 +61,11 @@ public class Menucam : MonoBehaviour
 		}
 		else if (Menu.inlevel)
 		{
-			// A new coroutine starts every frame. Each sets the speed to 0.5, then to 2 after half
-			// a second.
-			base.StartCoroutine(this.waitforspeed());
+			// The coroutine starts once: it sets the speed to 0.5, then to 2 after half a second.
+			if (this.speed == 0f)
+			{
+				base.StartCoroutine(this.waitforspeed());
+			}
 			base.transform.position = Vector3.Lerp(base.transform.position, GameObject.Find("camviewtop").transform.position, this.speed * Time.deltaTime);
 			base.transform.LookAt(this.Player1.transform);
 		}
