@@ -25,10 +25,10 @@ public class AdsManager : MonoBehaviour
     }
     public void MenuAd(int CurrentLevel)
     {
-        if ((Application.platform == RuntimePlatform.Android))
+        if (Application.platform == RuntimePlatform.Android)
         {
             this.LevelCount = CurrentLevel;
-            if ((bool)gameConfigs.mee)
+            if (gameConfigs.mee)
             {
                 gameConfigs.mee.runActions(gameConfigs.MENU_page, CurrentLevel);
             }
@@ -37,10 +37,10 @@ public class AdsManager : MonoBehaviour
     
     public void IngameAd(int CurrentLevel)
     {
-        if ((Application.platform == RuntimePlatform.Android))
+        if (Application.platform == RuntimePlatform.Android)
         {
             this.LevelCount = CurrentLevel;
-            if ((bool)gameConfigs.mee)
+            if (gameConfigs.mee)
             {
                 gameConfigs.mee.runActions(gameConfigs.INGAME_page, CurrentLevel);
             }
@@ -49,25 +49,25 @@ public class AdsManager : MonoBehaviour
     
     public void LevelCompAd(int CurrentLevel)
     {
-        if ((Application.platform == RuntimePlatform.Android))
+        if (Application.platform == RuntimePlatform.Android)
         {
             LevelCount = CurrentLevel;
-            base.Invoke("LC_WITH_DELAY", gameConfigs.LcAdDelay + (float)0.3);
+            base.Invoke("LC_WITH_DELAY", gameConfigs.LcAdDelay + 0.3f);
         }
     }
     
     public void LevelFailAd(int CurrentLevel)
     {
-        if ((Application.platform == RuntimePlatform.Android))
+        if (Application.platform == RuntimePlatform.Android)
         {
             LevelCount = CurrentLevel;
-            base.Invoke("LF_WITH_DELAY", gameConfigs.LfAdDelay + (float)0.3);
+            base.Invoke("LF_WITH_DELAY", gameConfigs.LfAdDelay + 0.3f);
         }
     }
     
     public void LC_WITH_DELAY()
     {
-        if ((bool)gameConfigs.mee)
+        if (gameConfigs.mee)
         {
             gameConfigs.mee.runActions(gameConfigs.LEVELCOMPLETE_page, LevelCount);
         }
@@ -75,7 +75,7 @@ public class AdsManager : MonoBehaviour
     
     public void LF_WITH_DELAY()
     {
-        if ((bool)gameConfigs.mee)
+        if (gameConfigs.mee)
         {
             gameConfigs.mee.runActions(gameConfigs.LEVELFAIL_page, LevelCount);
         }

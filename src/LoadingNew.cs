@@ -56,7 +56,7 @@ void Awake () {
 	void NextScene()
 	{
 		// Level 4 loads the scene named "level4", which must be in the build.
-		string levelname="level"+((int)LevelSelection1.level).ToString();
+		string levelname="level"+LevelSelection1.level.ToString();
 		AsyncOperationObj = Application.LoadLevelAsync(levelname);
 	}
 	

@@ -25,13 +25,13 @@ public class crashcheck : MonoBehaviour
 			}
 			// Spawned 5 units back on z from this object; removed after 2 seconds.
 			Vector3 position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 5f);
-            GameObject gameObject = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Explosion") as GameObject, position, Quaternion.identity) as GameObject;
+            GameObject gameObject = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Explosion") as GameObject, position, Quaternion.identity);
 			UnityEngine.Object.Destroy(gameObject, 2f);
 			print("Crshhhhhhhhhhhhh");
 		}
         if (col.gameObject.tag == "Crash" || col.gameObject.tag == "Traincrash")
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Explosion") as GameObject, col.gameObject.transform.position, Quaternion.identity) as GameObject;
+            GameObject gameObject = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Explosion") as GameObject, col.gameObject.transform.position, Quaternion.identity);
             UnityEngine.Object.Destroy(gameObject, 2f);
 
             if (!crashcheck.iscrashed)
@@ -51,9 +51,9 @@ public class crashcheck : MonoBehaviour
                 {
                     col.gameObject.AddComponent<Rigidbody>();
                 }
-                (col.gameObject.GetComponent<Rigidbody>()).mass = 0.1f;
-                (col.gameObject.GetComponent<Rigidbody>()).AddExplosionForce(30f, col.gameObject.transform.position, 100f, 5f);
-                (col.gameObject.GetComponent<Rigidbody>()).interpolation = RigidbodyInterpolation.Interpolate;
+                col.gameObject.GetComponent<Rigidbody>().mass = 0.1f;
+                col.gameObject.GetComponent<Rigidbody>().AddExplosionForce(30f, col.gameObject.transform.position, 100f, 5f);
+                col.gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
             }
         }
 	}
@@ -130,7 +130,7 @@ public class crashcheck : MonoBehaviour
 				"easeOutExpo"
 			}));
 
-            (GameObject.Find("HornText").GetComponent<GUITexture>()).enabled = true;
+            GameObject.Find("HornText").GetComponent<GUITexture>().enabled = true;
 
 			base.Invoke("Pauseit", 1f);
 		}

@@ -20,7 +20,7 @@ public class loading : MonoBehaviour
 		// delay and the iTween move below.
 		Time.timeScale = 1f;
 
-		GameObject.Find("Loadingbg").GetComponent<GUITexture>().pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
+		GameObject.Find("Loadingbg").GetComponent<GUITexture>().pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
 		foreach (Transform item in Loadinggroup)
 		{
 			Guitexscale.buttoncalculations(item.GetComponent<GUITexture>().pixelInset.width, item.GetComponent<GUITexture>().pixelInset.height, 1280f, 720f);
