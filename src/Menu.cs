@@ -225,13 +225,7 @@ public class Menu : MonoBehaviour
 		}
 		if (GameObject.Find("Upgradebuy").GetComponent<GUITexture>().GetScreenRect().Contains(pos) && GameObject.Find("Upgradebuy").GetComponent<GUITexture>().texture != null)
 		{
-			print(string.Concat(new object[]
-			{
-				"In buy",
-				PlayerPrefs.GetInt(gameEnum.Money),
-				" train 2",
-				PlayerPrefs.GetString(gameEnum.Train2unlocked)
-			}));
+			print("In buy" + PlayerPrefs.GetInt(gameEnum.Money) + " train 2" + PlayerPrefs.GetString(gameEnum.Train2unlocked));
 			// The price is 25000 × (train − 1). The check is strict, so a balance equal to the
 			// price cannot buy. Only one branch matches, because Trainnumber holds a single value.
 			if (Menu.Trainnumber == 2 && PlayerPrefs.GetInt(gameEnum.Money) > 25000)

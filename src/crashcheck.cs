@@ -64,28 +64,8 @@ public class crashcheck : MonoBehaviour
 		{
 			// Deactivated so each tutorial prompt fires only once.
 			col.gameObject.SetActive(false);
-			iTween.MoveTo(GameObject.Find("Turntrack"), iTween.Hash(new object[]
-			{  
-				"x",
-				0.25,
-				"time",
-				0.01,
-				"delay",
-				0.01,
-				"easeType",
-				"easeOutExpo"
-			}));
-			iTween.FadeTo(GameObject.Find("Turntrack"), iTween.Hash(new object[]
-			{
-				"alpha",
-                0.5,
-				"time",
-				0.5,
-				"delay",
-				0.5,
-				"easeType",
-				"easeOutExpo"
-			}));
+			iTween.MoveTo(GameObject.Find("Turntrack"), iTween.Hash("x", 0.25, "time", 0.01, "delay", 0.01, "easeType", "easeOutExpo"));
+			iTween.FadeTo(GameObject.Find("Turntrack"), iTween.Hash("alpha", 0.5, "time", 0.5, "delay", 0.5, "easeType", "easeOutExpo"));
 			// After one second the game slows to 0.05 speed rather than stopping, unlike Pauseit.
 			base.Invoke("Pauseit1", 1f);
 			tweentexture1.mee.tweenagain();
@@ -101,34 +81,14 @@ public class crashcheck : MonoBehaviour
 		if (col.gameObject.name == "Traintrigger")
 		{
 			col.gameObject.SetActive(false);
-			iTween.FadeTo(GameObject.Find("Traintrack"), iTween.Hash(new object[]
-			{
-				"alpha",
-                0.5,
-				"time",
-				0.5,
-				"delay",
-				0.5,
-				"easeType",
-				"easeOutExpo"
-			}));
+			iTween.FadeTo(GameObject.Find("Traintrack"), iTween.Hash("alpha", 0.5, "time", 0.5, "delay", 0.5, "easeType", "easeOutExpo"));
 			base.Invoke("Pauseit", 1f);
 		}
 
 		if (col.gameObject.name == "HornTrigger")
 		{
 			col.gameObject.SetActive(false);
-			iTween.FadeTo(GameObject.Find("HornText"), iTween.Hash(new object[]
-			{
-				"alpha",
-                0.5,
-				"time",
-				0.5,
-				"delay",
-				0.5,
-				"easeType",
-				"easeOutExpo"
-			}));
+			iTween.FadeTo(GameObject.Find("HornText"), iTween.Hash("alpha", 0.5, "time", 0.5, "delay", 0.5, "easeType", "easeOutExpo"));
 
             GameObject.Find("HornText").GetComponent<GUITexture>().enabled = true;
 
@@ -145,17 +105,7 @@ public class crashcheck : MonoBehaviour
                 GameObject gameObject = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("XPPopUp")) as GameObject;
                 gameObject.GetComponent<GUIText>().text = "XP +250";
                 gameObject.GetComponent<GUIText>().color = Color.green;
-                iTween.MoveTo(gameObject, iTween.Hash(new object[]
-                {
-                "y",
-                0.65,
-                "time",
-                0.5,
-                "delay",
-                0.1,
-                "easeType",
-                "linear"
-                }));
+                iTween.MoveTo(gameObject, iTween.Hash("y", 0.65, "time", 0.5, "delay", 0.1, "easeType", "linear"));
                 // Destroyed at 0.6 s, just as the 0.1 s delay plus the 0.5 s rise ends.
                 UnityEngine.Object.Destroy(gameObject, 0.6f);
 
@@ -169,28 +119,8 @@ public class crashcheck : MonoBehaviour
 		if (col.gameObject.name == "Braketrigger")
 		{
 			col.gameObject.SetActive(false);
-			iTween.MoveTo(GameObject.Find("Brake"), iTween.Hash(new object[]
-			{
-				"x",
-				0.3,
-				"time",
-				0.01,
-				"delay",
-				0.01,
-				"easeType",
-				"easeOutExpo"
-			}));
-			iTween.FadeTo(GameObject.Find("Brake"), iTween.Hash(new object[]
-			{
-				"alpha",
-                0.5,
-				"time",
-				0.5,
-				"delay",
-				0.5,
-				"easeType",
-				"easeOutExpo"
-			}));
+			iTween.MoveTo(GameObject.Find("Brake"), iTween.Hash("x", 0.3, "time", 0.01, "delay", 0.01, "easeType", "easeOutExpo"));
+			iTween.FadeTo(GameObject.Find("Brake"), iTween.Hash("alpha", 0.5, "time", 0.5, "delay", 0.5, "easeType", "easeOutExpo"));
 			base.Invoke("Pauseit", 1f);
 		}		
 
@@ -210,17 +140,7 @@ public class crashcheck : MonoBehaviour
             GameObject gameObject = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("XPPopUp")) as GameObject;
             gameObject.GetComponent<GUIText>().text = "XP +250";
             gameObject.GetComponent<GUIText>().color = Color.green;
-            iTween.MoveTo(gameObject, iTween.Hash(new object[]
-            {
-                "y",
-                0.65,
-                "time",
-                0.5,
-                "delay",
-                0.1,
-                "easeType",
-                "linear"
-            }));
+            iTween.MoveTo(gameObject, iTween.Hash("y", 0.65, "time", 0.5, "delay", 0.1, "easeType", "linear"));
             UnityEngine.Object.Destroy(gameObject, 0.6f);
 
             PlayerPrefs.SetInt("XPoints", PlayerPrefs.GetInt("XPoints") + 250);
