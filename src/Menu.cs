@@ -65,8 +65,7 @@ public class Menu : MonoBehaviour
 			base.Invoke("LevelComAd", 0.64f);
 			Upgradepage.mee.Upgradeup();
 			// Moves the selection to the level after the one just played.
-			int levelnumber = Leveltarget.currentlevel + 1;
-			Menu.Levelnumber = levelnumber;
+			Menu.Levelnumber = Leveltarget.currentlevel + 1;
 			Menu.islevelcomplete = false;
 		}
 		this.Fadein();

@@ -76,7 +76,6 @@ public class Menucam : MonoBehaviour
 		this.speed = 0.5f;
 		yield return new WaitForSeconds(0.5f);
 		this.speed = 2f;
-		yield break;
 	}
 
 	/// <summary>

@@ -31,6 +31,5 @@ public class Menumove : MonoBehaviour
 		// A zero-second wait still yields, so torque starts on a later frame than Start.
 		yield return new WaitForSeconds(0f);
 		this.isstart = true;
-		yield break;
 	}
 }

@@ -41,12 +41,12 @@ public class SoundOnOff : MonoBehaviour
 		if(PlayerPrefs.GetString("Sound") != "On")
 		{
 			AudioListener.volume = 0;
-			transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture = OffTexture;
+			transform.GetComponent<GUITexture>().texture = OffTexture;
 		}
 		else
 		{
 			AudioListener.volume = 1;
-			transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture = onTexture;	
+			transform.GetComponent<GUITexture>().texture = onTexture;	
 		}
 	}
 	
@@ -55,7 +55,7 @@ public class SoundOnOff : MonoBehaviour
 		
 		if(PlayerPrefs.GetString("Sound") != "On")
 		{
-			transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture = onTexture;
+			transform.GetComponent<GUITexture>().texture = onTexture;
 			Debug.Log("On");
 			PlayerPrefs.SetString("Sound","On");
 			AudioListener.volume = 1;
@@ -63,7 +63,7 @@ public class SoundOnOff : MonoBehaviour
 		else
 		{
 			AudioListener.volume = 0;
-			transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture = OffTexture;
+			transform.GetComponent<GUITexture>().texture = OffTexture;
 			PlayerPrefs.SetString("Sound","Off");
 			Debug.Log("Off");
 		}

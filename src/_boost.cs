@@ -30,8 +30,7 @@ public class _boost : MonoBehaviour
 
         // Ratio swings between about 0.5 and 2.45, and InverseLerp clamps alpha to 0..1; with
         // Timerepeat 2, FadeTime 1 gives ratio 0.5 and alpha 0.25.
-        float bbb = Mathf.InverseLerp(0f, this.Timerepeat, this.FadeTime / this.FadeMax);
-        c.a = bbb;
+        c.a = Mathf.InverseLerp(0f, this.Timerepeat, this.FadeTime / this.FadeMax);
         base.transform.GetComponent<Renderer>().material.color = c;
 
 		if (this.fadein)

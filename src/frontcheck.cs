@@ -47,7 +47,6 @@ public class frontcheck : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0f);
 		GameObject.Find("Levelfail").SetActive(true);
-		yield break;
 	}
 
 	private IEnumerator waitforbordercheck()
@@ -58,7 +57,6 @@ public class frontcheck : MonoBehaviour
 		yield return new WaitForSeconds(3f);
 		GameObject.Find("Frontborder" + station).gameObject.SetActive(false);
 		this.count = 0;
-		yield break;
 	}
 
 	private void OnTriggerExit(Collider col)

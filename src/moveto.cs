@@ -29,14 +29,11 @@ public class moveto : MonoBehaviour
 	{
 		// Move.finishcount picks the stop: 1, 2 and 3 release the character1, character2 and
 		// character3 groups.
-		bool flag = Move.finishcount == 1;
-		if (flag)
+		if (Move.finishcount == 1)
 		{
-			bool flag2 = base.gameObject.tag == "character1";
-			if (flag2)
+			if (base.gameObject.tag == "character1")
 			{
-				UnityEngine.Animation component = base.GetComponent<UnityEngine.Animation>();
-				component["Z_SUIT2"].speed = 0.75f;
+				base.GetComponent<UnityEngine.Animation>()["Z_SUIT2"].speed = 0.75f;
 				base.gameObject.GetComponent<UnityEngine.Animation>().Play();
 				base.gameObject.GetComponent<UnityEngine.Animation>().wrapMode = WrapMode.Loop;
 				// The walk is 1.5 units per second while finishcount stays at this stop's value.
@@ -46,35 +43,28 @@ public class moveto : MonoBehaviour
 				base.StartCoroutine(wait());
 			}
 		}
-		bool flag3 = Move.finishcount == 2;
-		if (flag3)
+		if (Move.finishcount == 2)
 		{
-			bool flag4 = base.name == "Incha" && base.gameObject.tag == "character2";
-			if (flag4)
+			if (base.name == "Incha" && base.gameObject.tag == "character2")
 			{
 				// A child named "default" must exist under Incha, otherwise FindChild returns
 				// null.
 				this.transform.FindChild("default").gameObject.GetComponent<SkinnedMeshRenderer>().enabled = true;
 			}
-			bool flag5 = base.gameObject.tag == "character2";
-			if (flag5)
+			if (base.gameObject.tag == "character2")
 			{
-				UnityEngine.Animation component2 = base.GetComponent<UnityEngine.Animation>();
-				component2["Z_SUIT2"].speed = 0.75f;
+				base.GetComponent<UnityEngine.Animation>()["Z_SUIT2"].speed = 0.75f;
 				base.gameObject.GetComponent<UnityEngine.Animation>().Play();
 				base.gameObject.GetComponent<UnityEngine.Animation>().wrapMode = WrapMode.Loop;
 				base.transform.Translate(Vector3.forward * 1.5f * Time.deltaTime);
 				base.StartCoroutine(wait());
 			}
 		}
-		bool flag6 = Move.finishcount == 3;
-		if (flag6)
+		if (Move.finishcount == 3)
 		{
-			bool flag7 = base.gameObject.tag == "character3";
-			if (flag7)
+			if (base.gameObject.tag == "character3")
 			{
-				UnityEngine.Animation component3 = base.GetComponent<UnityEngine.Animation>();
-				component3["Z_SUIT2"].speed = 0.75f;
+				base.GetComponent<UnityEngine.Animation>()["Z_SUIT2"].speed = 0.75f;
 				base.gameObject.GetComponent<UnityEngine.Animation>().Play();
 				base.gameObject.GetComponent<UnityEngine.Animation>().wrapMode = WrapMode.Loop;
 				base.transform.Translate(Vector3.forward * 1.5f * Time.deltaTime);
@@ -86,11 +76,9 @@ public class moveto : MonoBehaviour
 	private System.Collections.IEnumerator wait()
 	{
 		yield return new WaitForSeconds(this.destroytime);
-		bool flag = base.transform.tag == "character1" || base.transform.tag == "character2" || base.transform.tag == "character3";
-		if (flag)
+		if (base.transform.tag == "character1" || base.transform.tag == "character2" || base.transform.tag == "character3")
 		{
 			base.gameObject.SetActive(false);
 		}
-		yield break;
 	}
 }
