@@ -24,42 +24,42 @@ public class BeforeMenu : MonoBehaviour
 		// The flag is set to 1 afterwards, so the bonus is paid at most once.
 		if(PlayerPrefs.GetInt("tttt") <=0){
 			
-			int daPr = PlayerPrefs.GetInt(gameEnum.Money);
+			int money = PlayerPrefs.GetInt(gameEnum.Money);
 		
 			// Ranges don't overlap, so one bonus at most, equal to the range's lower bound: 75000
 			// adds 60000; under 30000 adds nothing.
-			if(daPr>=30000 && daPr<60000){
+			if(money>=30000 && money<60000){
 				
-				int newSh= PlayerPrefs.GetInt("TotalMoney");
-				PlayerPrefs.SetInt("TotalMoney",newSh+30000);
-				
-			}
-			
-			if(daPr>=60000 && daPr<90000){
-				
-				int newSh= PlayerPrefs.GetInt("TotalMoney");
-				PlayerPrefs.SetInt("TotalMoney",newSh+60000);
+				int totalMoney= PlayerPrefs.GetInt("TotalMoney");
+				PlayerPrefs.SetInt("TotalMoney",totalMoney+30000);
 				
 			}
 			
-			if(daPr>=90000 && daPr<150000){
+			if(money>=60000 && money<90000){
 				
-				int newSh= PlayerPrefs.GetInt("TotalMoney");
-				PlayerPrefs.SetInt("TotalMoney",newSh+90000);
-				
-			}
-			
-			if(daPr>=150000 && daPr<300000){
-				
-				int newSh= PlayerPrefs.GetInt("TotalMoney");
-				PlayerPrefs.SetInt("TotalMoney",newSh+150000);
+				int totalMoney= PlayerPrefs.GetInt("TotalMoney");
+				PlayerPrefs.SetInt("TotalMoney",totalMoney+60000);
 				
 			}
 			
-			if(daPr>=300000){
+			if(money>=90000 && money<150000){
 				
-				int newSh= PlayerPrefs.GetInt("TotalMoney");
-				PlayerPrefs.SetInt("TotalMoney",newSh+300000);
+				int totalMoney= PlayerPrefs.GetInt("TotalMoney");
+				PlayerPrefs.SetInt("TotalMoney",totalMoney+90000);
+				
+			}
+			
+			if(money>=150000 && money<300000){
+				
+				int totalMoney= PlayerPrefs.GetInt("TotalMoney");
+				PlayerPrefs.SetInt("TotalMoney",totalMoney+150000);
+				
+			}
+			
+			if(money>=300000){
+				
+				int totalMoney= PlayerPrefs.GetInt("TotalMoney");
+				PlayerPrefs.SetInt("TotalMoney",totalMoney+300000);
 				
 			}
 			

@@ -87,16 +87,16 @@ public class Menucam : MonoBehaviour
 		{
 			return;
 		}
-		float a = this.Player1.eulerAngles.y - Menucam.angle;
-		float a2 = this.Player1.position.y + Menucam.height;
-		float y = base.transform.eulerAngles.y;
-		float y2 = base.transform.position.y;
-		y = Mathf.LerpAngle(y, a, this.rotationDamping * Time.deltaTime);
-		y2 = Mathf.Lerp(y2, a2, this.heightDamping * Time.deltaTime);
-		Quaternion rotation = Quaternion.Euler(0f, y, 0f);
+		float wantedRotationAngle = this.Player1.eulerAngles.y - Menucam.angle;
+		float wantedHeight = this.Player1.position.y + Menucam.height;
+		float currentRotationAngle = base.transform.eulerAngles.y;
+		float currentHeight = base.transform.position.y;
+		currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, this.rotationDamping * Time.deltaTime);
+		currentHeight = Mathf.Lerp(currentHeight, wantedHeight, this.heightDamping * Time.deltaTime);
+		Quaternion rotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
 		base.transform.position = this.Player1.position;
 		base.transform.position -= rotation * Vector3.forward * this.distance;
-		base.transform.position = new Vector3(base.transform.position.x, y2, base.transform.position.z);
+		base.transform.position = new Vector3(base.transform.position.x, currentHeight, base.transform.position.z);
 		base.transform.LookAt(this.Player1);
 	}
 }

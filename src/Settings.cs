@@ -7,7 +7,7 @@ public class Settings: MonoBehaviour
 	private GameObject Bribevia;
 	
 	private GameObject Footerup;
-	private GameObject Footerdwon;
+	private GameObject Footerdown;
 	
 	private GameObject Sound;
 	private GameObject Setmoregames;
@@ -31,7 +31,7 @@ public class Settings: MonoBehaviour
 		// Start runs.
 		Bribevia = GameObject.Find("Bribevia");
 		Footerup = GameObject.Find("Footerup");
-		Footerdwon = GameObject.Find("Footerdown");
+		Footerdown = GameObject.Find("Footerdown");
 		
 		Sound = GameObject.Find("Sound");
 		Setmoregames = GameObject.Find("Setmoregames");
@@ -54,7 +54,7 @@ public class Settings: MonoBehaviour
 		iTween.FadeTo(Bribevia,  iTween.Hash( "alpha", 0.5, "time", 1, "delay", 1.5,"easetype", "easeOutExpo"));
 		
 		iTween.MoveTo(Footerup, iTween.Hash("y", 0.88, "time", 0.25, "delay", 1.75, "easetype", "easeOutExpo"));
-		iTween.MoveTo(Footerdwon, iTween.Hash("y", 0.005, "time", 0.25, "delay", 1.75, "easetype", "easeOutExpo"));
+		iTween.MoveTo(Footerdown, iTween.Hash("y", 0.005, "time", 0.25, "delay", 1.75, "easetype", "easeOutExpo"));
 		
 		iTween.MoveTo( Sound, iTween.Hash("y", 0.07, "time", 0.25, "delay", 1.95, "easetype", "easeOutExpo"));
 		iTween.MoveTo(Setmoregames.gameObject, iTween.Hash("y", 0.07, "time", 0.25, "delay", 1.85, "easetype", "easeOutExpo"));
@@ -76,7 +76,7 @@ public class Settings: MonoBehaviour
 		iTween.FadeTo(Bribevia,  iTween.Hash( "alpha", 0, "time", 0.2, "delay", 0.3, "easetype", "easeInExpo"));
 		
 		iTween.MoveTo(Footerup, iTween.Hash("y", 1.5, "time", 0.29f, "delay", 0.5,  "easetype", "easeInExpo"));		
-		iTween.MoveTo(Footerdwon, iTween.Hash("y", -1.5, "time", 0.25f, "delay", 0.3, "easetype", "easeInExpo"));
+		iTween.MoveTo(Footerdown, iTween.Hash("y", -1.5, "time", 0.25f, "delay", 0.3, "easetype", "easeInExpo"));
 		
 		iTween.MoveTo(Sound, iTween.Hash("y", -1.5, "time", 0.29f, "delay", 0.5, "easetype", "easeInExpo"));
 		iTween.MoveTo(Setmoregames, iTween.Hash("y", -1.5, "time", 0.29f, "delay", 0.5, "easetype", "easeInExpo"));

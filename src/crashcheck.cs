@@ -25,14 +25,14 @@ public class crashcheck : MonoBehaviour
 			}
 			// Spawned 5 units back on z from this object; removed after 2 seconds.
 			Vector3 position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 5f);
-            GameObject gameObject = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Explosion") as GameObject, position, Quaternion.identity);
-			UnityEngine.Object.Destroy(gameObject, 2f);
+            GameObject explosion = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Explosion") as GameObject, position, Quaternion.identity);
+			UnityEngine.Object.Destroy(explosion, 2f);
 			print("Crshhhhhhhhhhhhh");
 		}
         if (col.gameObject.tag == "Crash" || col.gameObject.tag == "Traincrash")
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Explosion") as GameObject, col.gameObject.transform.position, Quaternion.identity);
-            UnityEngine.Object.Destroy(gameObject, 2f);
+            GameObject explosion = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Explosion") as GameObject, col.gameObject.transform.position, Quaternion.identity);
+            UnityEngine.Object.Destroy(explosion, 2f);
 
             if (!crashcheck.iscrashed)
             {
@@ -102,12 +102,12 @@ public class crashcheck : MonoBehaviour
 		// inside the zone. Deactivating the zone keeps either path from awarding the 250 XP twice.
 		if(col.gameObject.name == "HornZone" && Leveltarget.HornOn)
 		{
-                GameObject gameObject = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("XPPopUp")) as GameObject;
-                gameObject.GetComponent<GUIText>().text = "XP +250";
-                gameObject.GetComponent<GUIText>().color = Color.green;
-                iTween.MoveTo(gameObject, iTween.Hash("y", 0.65, "time", 0.5, "delay", 0.1, "easeType", "linear"));
+                GameObject popup = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("XPPopUp")) as GameObject;
+                popup.GetComponent<GUIText>().text = "XP +250";
+                popup.GetComponent<GUIText>().color = Color.green;
+                iTween.MoveTo(popup, iTween.Hash("y", 0.65, "time", 0.5, "delay", 0.1, "easeType", "linear"));
                 // Destroyed at 0.6 s, just as the 0.1 s delay plus the 0.5 s rise ends.
-                UnityEngine.Object.Destroy(gameObject, 0.6f);
+                UnityEngine.Object.Destroy(popup, 0.6f);
 
                 col.gameObject.SetActive(false);
                 // GetInt gives 0 when the key is absent, so the first award stores 250.
@@ -137,11 +137,11 @@ public class crashcheck : MonoBehaviour
             // Deactivated before awarding, because Stay would otherwise repeat every physics step.
             col.gameObject.SetActive(false);
 
-            GameObject gameObject = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("XPPopUp")) as GameObject;
-            gameObject.GetComponent<GUIText>().text = "XP +250";
-            gameObject.GetComponent<GUIText>().color = Color.green;
-            iTween.MoveTo(gameObject, iTween.Hash("y", 0.65, "time", 0.5, "delay", 0.1, "easeType", "linear"));
-            UnityEngine.Object.Destroy(gameObject, 0.6f);
+            GameObject popup = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("XPPopUp")) as GameObject;
+            popup.GetComponent<GUIText>().text = "XP +250";
+            popup.GetComponent<GUIText>().color = Color.green;
+            iTween.MoveTo(popup, iTween.Hash("y", 0.65, "time", 0.5, "delay", 0.1, "easeType", "linear"));
+            UnityEngine.Object.Destroy(popup, 0.6f);
 
             PlayerPrefs.SetInt("XPoints", PlayerPrefs.GetInt("XPoints") + 250);
             print("added xp 250");
