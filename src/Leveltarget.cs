@@ -94,7 +94,7 @@ public class Leveltarget : MonoBehaviour
 		ispaused = false;
 		
 		targetseconds = Timeseconds;
-		// Scene names are "LEVEL" followed by the number, as in the restart at 281, so the text
+		// Scene names are "LEVEL" followed by the number, as in the restart in clickcontrol, so the text
 		// from index 5 on must parse as an int or Start throws.
 		currentlevel = int.Parse (Application.loadedLevelName.Substring (5).ToString ());
 		islevelcomplete = false;
@@ -118,7 +118,7 @@ public class Leveltarget : MonoBehaviour
 
 			iTween.FadeTo (GameObject.Find ("Speedlever"), iTween.Hash ("alpha", 0.50, "time", 0.5, "delay", 4, "easeType", "easeOutExpo"));
 			// On level 1 the game is slowed at 9 s to show the speed lever hint. Tapping the hint
-			// at 298 restores normal speed.
+			// in clickcontrol restores normal speed.
 			Invoke ("Pauseit", 9);
 
 		}
@@ -136,7 +136,7 @@ public class Leveltarget : MonoBehaviour
 	
 	void Update ()
 	{
-		// Speed is capped at 158 because it also sets the dial angle in degrees at 139.
+		// Speed is capped at 158 because it also sets the dial angle in degrees below.
 		if (Move.Speed >= 158) {
 			Move.Speed = 158;
 		}
@@ -245,7 +245,7 @@ public class Leveltarget : MonoBehaviour
 	IEnumerator waitforcontrol()
 	{
 		hide();
-		// This 8 s delay matches the ShowGui Invoke at 126, so the controls and the HUD appear
+		// This 8 s delay matches the ShowGui Invoke in Start, so the controls and the HUD appear
 		// together.
 		yield return new WaitForSeconds(8);
 		unhide();

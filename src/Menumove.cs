@@ -7,8 +7,7 @@ public class Menumove : MonoBehaviour
 	
 	private void Start()
 	{
-		// -1 equals SleepTimeout.NeverSleep, which keeps the screen awake.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		base.StartCoroutine(this.waitforstart());
 		// Lets the torque below spin the body up to 50 rad/s.
 		base.GetComponent<Rigidbody>().maxAngularVelocity = 50f;

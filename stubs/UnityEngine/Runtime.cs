@@ -58,6 +58,11 @@ namespace UnityEngine
 		}
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	/// <summary>Kept in memory. A Get of a key saved as another type gives the default, as in Unity.</summary>
 	public static class PlayerPrefs
 	{
